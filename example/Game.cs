@@ -62,9 +62,11 @@ public static class Game
 			}
 			return Show ();
 		}
-		GameObject food = Player.objects.Find (o => o.CompareTag (words [1]));
-		if (words [0] == "tap" && food != null) {
-			Input.Tap (food.transform.position);
+		if (words [0] == "tap") {
+			GameObject food = Player.objects.Find (o => o.CompareTag (words [1]));
+			if (food) {
+				Input.Tap (food.transform.position);
+			}
 		} else if (words [0] == "click") {
 			GameObject.Find (words [1])?.GetComponent<Button> ()?.onClick ();
 		}
