@@ -228,7 +228,7 @@ public class Board : MonoBehaviour
 		Time.timeScale = 1.0f;
 		while (!m_bLevelOver) {
 			time += Time.deltaTime;
-			float backwardTime = finalTime - time;
+			float backwardTime = System.Math.Max (0f, finalTime - time);
 			// A remaining time of 59.37 shows as "t = 00:59.37".
 			tText.text = string.Format ("t = {0:D2}:{1:D2}.{2:D2} ", ((int)backwardTime) / 60, ((int)backwardTime) % 60, (int)((backwardTime % 1) * 100));
 

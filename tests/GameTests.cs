@@ -133,7 +133,8 @@ public class GameTests
 		Assert.Contains ("TimeText \"t = 00:59.9", Open ("BoardScene"));
 		Assert.Contains ("TimeText \"t = 00:00.", Game.Run ("wait 59.5"));
 		Assert.Null (GameObject.Find ("retryButton"));
-		Game.Run ("wait 1");
+		Player.Frame (1f);
+		Assert.Contains ("TimeText \"t = 00:00.00 \"", Game.Run ("wait 1"));
 		Assert.NotNull (GameObject.Find ("retryButton"));
 		Assert.Null (GameObject.Find ("newGameButton"));
 		Assert.Empty (Spawned ());
